@@ -1,0 +1,28 @@
+// Stand-in of the CAD host's .NET API (not the real product): a block definition.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    /// <summary>
+    /// A block definition, model space among them: the entities it holds, listed without the
+    /// erased ones.
+    /// </summary>
+    public class BlockTableRecord : SymbolTableRecord, IEnumerable
+    {
+        public const string ModelSpace = "*Model_Space";
+
+        internal readonly List<Entity> Entities = new List<Entity>();
+
+        public ObjectId AppendEntity(Entity entity)
+        {
+            Entities.Add(entity);
+            if (entity.LayerId.IsNull)
+                entity.LayerId = Database.Clayer;
+            return Database.Register(entity);
+        }
+
+        public IEnumerator GetEnumerator() => Entities.Where(entity => !entity.IsErased).Select(entity => entity.Id).ToList().GetEnumerator();
+    }
+}

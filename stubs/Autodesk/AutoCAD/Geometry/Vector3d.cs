@@ -1,0 +1,22 @@
+// Stand-in of the CAD host's .NET API (not the real product): a displacement in space.
+namespace Autodesk.AutoCAD.Geometry
+{
+    /// <summary>
+    /// A displacement given by its three components.
+    /// </summary>
+    public struct Vector3d
+    {
+        public Vector3d(double x, double y, double z)
+        {
+            X = x;
+            Y = y;
+            Z = z;
+        }
+
+        public double X { get; }
+        public double Y { get; }
+        public double Z { get; }
+
+        public static Vector3d operator +(Vector3d a, Vector3d b) => new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
+    }
+}
