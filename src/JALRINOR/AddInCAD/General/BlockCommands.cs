@@ -35,9 +35,7 @@ namespace JALRINOR.AddInCAD.General
                     {
                         System.Drawing.Bitmap thumbnail = WindowsThumbnailProvider.GetThumbnail(
                             dwg, 2000, 1500, ThumbnailOptions.None);
-                        // Replace changes every "dwg" in the lowercased path, folders included,
-                        // not only the extension; e.g. "c:\dwg\a.dwg" becomes "c:\bmp\a.bmp".
-                        thumbnail.Save(dwg.ToLower().Replace("dwg", "bmp"));
+                        thumbnail.Save(System.IO.Path.ChangeExtension(dwg, "bmp"));
                     }
                 }
             }

@@ -369,8 +369,8 @@ namespace JALRINOR.AddInCAD.General
                                     MText mtext2 = entity as MText;
                                     if (mtext2 == null)
                                     {
-                                        DBText text2 = entity as DBText;
-                                        if (text2 == null)
+                                        DBText text3 = entity as DBText;
+                                        if (text3 == null)
                                         {
                                             continue;
                                         }
@@ -378,10 +378,10 @@ namespace JALRINOR.AddInCAD.General
                                         {
                                             // From a single-line source, only text, rotation,
                                             // height and style carry over to multiline text.
-                                            mtext.Contents = text2.TextString;
-                                            mtext.Rotation = text2.Rotation;
-                                            mtext.Height = text2.Height;
-                                            mtext.TextStyleId = text2.TextStyleId;
+                                            mtext.Contents = text3.TextString;
+                                            mtext.Rotation = text3.Rotation;
+                                            mtext.Height = text3.Height;
+                                            mtext.TextStyleId = text3.TextStyleId;
                                             continue;
                                         }
                                     }
@@ -730,7 +730,7 @@ namespace JALRINOR.AddInCAD.General
                     {
                         if (ids != null)
                         {
-                            FilterNumbers(ids, prIntRes.Value, false);
+                            FilterNumbers(ids, prIntRes.Value, true, false);
                         }
                     }
                 }
@@ -759,7 +759,7 @@ namespace JALRINOR.AddInCAD.General
                     {
                         if (ids != null)
                         {
-                            FilterNumbers(ids, prIntRes.Value, false);
+                            FilterNumbers(ids, prIntRes.Value, true, true);
                         }
                     }
                 }
@@ -795,14 +795,12 @@ namespace JALRINOR.AddInCAD.General
                         {
                             continue;
                         }
-                        // TryParse writes 0 when parsing fails, so non-numeric text reaches the
-                        // comparison as 0. The int.MaxValue check below only skips text that is
-                        // literally that number.
-                        int.TryParse(mText.Contents, out value);
+                        // A label whose text does not parse as an integer is skipped.
+                        if (!int.TryParse(mText.Contents, out value)) continue;
                     }
                     else
                     {
-                        int.TryParse(dBText.TextString, out value);
+                        if (!int.TryParse(dBText.TextString, out value)) continue;
                     }
                     if (value == int.MaxValue)
                     {
@@ -868,7 +866,7 @@ namespace JALRINOR.AddInCAD.General
                     ObjectId[] ids2 = SelectTool.GetMBTextEnts(editor);
                     if (ids2 != null)
                     {
-                        IncludeText(ids2, pox.StringResult.ToUpper(), true,false,false,true);
+                        IncludeText(ids2, pox.StringResult.ToUpper(), false,true,false,true);
                     }
                 }
             }
@@ -922,7 +920,7 @@ namespace JALRINOR.AddInCAD.General
             {
                 // FindText2 searches the whole model space rather than a user selection, and draws
                 // one line per hit returned.
-                var layerId = LayerTools.AddLayer(doc.Database, ConstantParameters.LayerFindLine, 4, false);
+                var layerId = SYNEVAN.AddInCAD.Tools.LayerTools.AddLayer(doc.Database, ConstantParameters.LayerFindLine, 4, false);
                 var point3d = EntTools.GetAllEntsExtent(doc.Database).MaxPoint;
                 #region//
 
@@ -968,7 +966,7 @@ namespace JALRINOR.AddInCAD.General
             Editor editor = doc.Editor;
             try
             {
-                var layerId = LayerTools.AddLayer(doc.Database, ConstantParameters.LayerFindLine, 4, false);
+                var layerId = SYNEVAN.AddInCAD.Tools.LayerTools.AddLayer(doc.Database, ConstantParameters.LayerFindLine, 4, false);
                 var point3d = EntTools.GetAllEntsExtent(doc.Database).MaxPoint;
                 #region//
 
@@ -1018,7 +1016,7 @@ namespace JALRINOR.AddInCAD.General
             {
                 // The marker layer is created (color 4) before anything is drawn on it, so the
                 // lines below have a layer to reference.
-                var layerId = LayerTools.AddLayer(doc.Database, ConstantParameters.LayerFindLine, 4, false);
+                var layerId = SYNEVAN.AddInCAD.Tools.LayerTools.AddLayer(doc.Database, ConstantParameters.LayerFindLine, 4, false);
                 // The extents are measured before the new lines are added, so all lines fan out
                 // from the same corner.
                 var point3d = EntTools.GetAllEntsExtent(doc.Database).MaxPoint;
@@ -1449,11 +1447,11 @@ namespace JALRINOR.AddInCAD.General
                     Dictionary<Entity, Point3d> get = null;
                     double value2 = 0;
                     double value3 = 0;
-                    if (textAlign == TextAlignEnum.left || textAlign == TextAlignEnum.right)
+                    if (textAlign == TextAlignEnum.left || textAlign == TextAlignEnum.right || textAlign == TextAlignEnum.center)
                     {
                         // Sorting by X ascending makes the leftmost label supply the target X. For
                         // labels at X 3, 8 and 5, all three end up at X 3.
-                        if (textAlign == TextAlignEnum.left) get = keyValuePairs.OrderBy(x=>x.Value.X).ToDictionary(x => x.Key, x => x.Value);
+                        if (textAlign == TextAlignEnum.left || textAlign == TextAlignEnum.center) get = keyValuePairs.OrderBy(x=>x.Value.X).ToDictionary(x => x.Key, x => x.Value);
                         // Sorting by X descending makes the rightmost label supply the target X.
                         if (textAlign == TextAlignEnum.right) get = keyValuePairs.OrderByDescending(x => x.Value.X).ToDictionary(x => x.Key, x => x.Value);
                         foreach (var item in get.Keys)

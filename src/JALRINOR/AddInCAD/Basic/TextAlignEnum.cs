@@ -1,0 +1,14 @@
+namespace JALRINOR.AddInCAD.Basic
+{
+    /// <summary>
+    /// How TextAlign lines texts up.
+    /// </summary>
+    public enum TextAlignEnum
+    {
+        top,
+        bottom,
+        center,
+        left,
+        right
+    }
+}
