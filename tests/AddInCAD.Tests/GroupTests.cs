@@ -74,7 +74,8 @@ namespace AddInCAD.Tests
         [Fact]
         public void DecomposeGroupRemovesTheGroupAndKeepsItsEntities()
         {
-            string output = Script.Run(Drawing + "CreateGroup\n3 4\n1\nDecomposeGroup\n1\n");
+            string output = Script.Run(Drawing + "CreateGroup\n3 4\n1\nDecomposeGroup\n2\nDecomposeGroup\n1\n");
+            Assert.DoesNotContain("Error", output);
             Assert.DoesNotContain("group G1", output);
             Assert.NotNull(Script.Entity(output, "3"));
         }
@@ -83,9 +84,8 @@ namespace AddInCAD.Tests
         public void ExportGroupWritesEachPickedGroupBesideTheDrawingAtItsNameText()
         {
             string folder = Script.NewFolder();
-            string output = Script.Run("LAYER\nYz-Group-Name\nTEXT\n10,10\n2.5\n0\nGA\nTEXT\n20,20\n2.5\n0\nGB\nLAYER\n0\n"
-                + "LINE\n10,10\n15,10\nTEXT\n20,25\n2.5\n0\nm\nTEXT\n0,0\n2.5\n0\nGC\n"
-                + "CreateGroup\n3\n1\nCreateGroup\n4\n2\nExportGroup\nALL\n", folder);
+            string output = Script.Run("LAYER\nYz-Group-Name\nTEXT\n10,10\n2.5\n0\nGA\nTEXT\n20,20\n2.5\n0\nGB\nTEXT\n0,0\n2.5\n0\nGC\n"
+                + "LAYER\n0\nLINE\n10,10\n15,10\nTEXT\n20,25\n2.5\n0\nm\nCreateGroup\n4\n1\nCreateGroup\n5\n2\nExportGroup\nALL\n", folder);
             Assert.Contains("导出了2个分组图形，分别为：GA;GB;", output);
             Assert.Contains("1 LINE layer=0 color=256 from=(0,0,0) to=(5,0,0)", File.ReadAllText(Path.Combine(folder, "GA.dwg")));
             Assert.Contains("1 TEXT layer=0 color=256 at=(0,5,0) text=\"m\"", File.ReadAllText(Path.Combine(folder, "GB.dwg")));

@@ -8,12 +8,19 @@ namespace AddInCAD.Tests
     public class TextEditTests
     {
         [Fact]
-        public void TextqzAndTexthzAddPrefixAndSuffixToTexts()
+        public void TextqzAddsThePrefixToTexts()
         {
-            string output = Script.Run(Script.Text("0", "0", "A") + "MTEXT\n0,10\n2.5\n20\nB\n"
-                + "TEXTQZ\nP-\n1 2\nTEXTHZ\n-S\nALL\n");
-            Assert.Contains("text=\"P-A-S\"", Script.Entity(output, "1"));
-            Assert.Contains("text=\"P-B-S\"", Script.Entity(output, "2"));
+            string output = Script.Run(Script.Text("0", "0", "A") + "MTEXT\n0,10\n2.5\n20\nB\nTEXTQZ\nP-\n1 2\n");
+            Assert.Contains("text=\"P-A\"", Script.Entity(output, "1"));
+            Assert.Contains("text=\"P-B\"", Script.Entity(output, "2"));
+        }
+
+        [Fact]
+        public void TexthzAddsTheSuffixToTexts()
+        {
+            string output = Script.Run(Script.Text("0", "0", "A") + "MTEXT\n0,10\n2.5\n20\nB\nTEXTHZ\n-S\nALL\n");
+            Assert.Contains("text=\"A-S\"", Script.Entity(output, "1"));
+            Assert.Contains("text=\"B-S\"", Script.Entity(output, "2"));
         }
 
         [Fact]
