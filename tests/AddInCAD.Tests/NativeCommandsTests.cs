@@ -36,11 +36,12 @@ namespace AddInCAD.Tests
         public void WindowsThumbnailSavesAnImageBesideEachDrawingAndAlertsForAMissingOne()
         {
             string folder = Script.NewFolder();
-            string[] drawings = { Path.Combine(folder, "a.dwg"), Path.Combine(folder, "b c.dwg") };
+            Directory.CreateDirectory(Path.Combine(folder, "Dwg"));
+            string[] drawings = { Path.Combine(folder, "Dwg", "a.dwg"), Path.Combine(folder, "Dwg", "b c.dwg") };
             foreach (string drawing in drawings)
                 File.WriteAllText(drawing, "");
             string output = Script.Run("WindowsThumbnail\n" + string.Join(";", drawings)
-                + "\nWindowsThumbnail\n" + Path.Combine(folder, "missing.dwg") + "\n", folder); System.Console.Error.WriteLine("DEBUG " + output);
+                + "\nWindowsThumbnail\n" + Path.Combine(folder, "missing.dwg") + "\n", folder);
             foreach (string drawing in drawings)
             {
                 using (Image image = Image.FromFile(Path.ChangeExtension(drawing, "bmp")))
