@@ -4,7 +4,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     /// <summary>
     /// An object held by a drawing. Entities get handles 1, 2, 3 … in the order they join it.
     /// </summary>
-    public abstract class DBObject : System.IDisposable
+    public abstract class DBObject
     {
         internal long Handle;
 
@@ -24,10 +24,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Erase()
         {
             IsErased = true;
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     /// <summary>
     /// A list of typed values, as extended data is set and read.
     /// </summary>
-    public sealed class ResultBuffer : System.IDisposable
+    public sealed class ResultBuffer
     {
         readonly TypedValue[] values;
 
@@ -14,9 +14,5 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
 
         public TypedValue[] AsArray() => (TypedValue[])values.Clone();
-
-        public void Dispose()
-        {
-        }
     }
 }
