@@ -55,7 +55,7 @@ namespace AcadHost
             double? rotation = height == null ? null : AskNumber("Rotation angle");
             PromptResult text = rotation == null ? null : Editor.GetString("Text");
             if (text?.Status == PromptStatus.OK)
-                Database.ModelSpace.AppendEntity(new DBText { Position = point.Value, AlignmentPoint = point.Value, Height = height.Value, Rotation = rotation.Value * Math.PI / 180, TextString = text.StringResult });
+                Database.ModelSpace.AppendEntity(new DBText { Position = point.Value, Height = height.Value, Rotation = rotation.Value * Math.PI / 180, TextString = text.StringResult });
         }
 
         /// <summary>

@@ -9,7 +9,8 @@ using Autodesk.AutoCAD.Geometry;
 namespace AcadHost
 {
     /// <summary>
-    /// One line a layer, one line an entity of model space, one line a group.
+    /// One line a layer, one line an entity of model space, one line a group. Highlight and the
+    /// pickfirst set are shown on screen only, not in a saved file.
     /// </summary>
     internal static class DrawingPrinter
     {
@@ -49,7 +50,7 @@ namespace AcadHost
                     text.Append(" block=" + reference.Name + " at=" + reference.Position);
                     break;
             }
-            if (entity.IsHighlighted)
+            if (pickFirst != null && entity.IsHighlighted)
                 text.Append(" highlighted");
             if (pickFirst != null && pickFirst.Contains(entity.Id))
                 text.Append(" pickfirst");

@@ -11,7 +11,8 @@ namespace AddInCAD.Tests
         /// <summary>
         /// Name texts G1 (1) and G2 (2), a line (3) and the texts m (4) and n (5).
         /// </summary>
-        const string Drawing = "TEXT\n0,0\n2.5\n0\nG1\nTEXT\n0,5\n2.5\n0\nG2\nLINE\n10,0\n20,0\nTEXT\n10,5\n2.5\n0\nm\nTEXT\n10,10\n2.5\n0\nn\n";
+        static readonly string Drawing = Script.Text("0", "0", "G1") + Script.Text("0", "5", "G2") + "LINE\n10,0\n20,0\n"
+            + Script.Text("10", "5", "m") + Script.Text("10", "10", "n");
 
         [Fact]
         public void CreateGroupNamesTheGroupByThePickedTextAndJoinsAnExistingOne()

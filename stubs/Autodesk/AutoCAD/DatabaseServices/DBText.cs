@@ -26,7 +26,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal override void Move(Vector3d offset)
         {
             Position += offset;
-            AlignmentPoint += offset;
         }
     }
 }
