@@ -9,9 +9,11 @@ namespace SYNEVAN.AddInCAD.Tools
     public static class CalculationTools
     {
         /// <summary>
-        /// Converts a world point to a pixel of the given viewport's window; returns the status code.
+        /// Converts a world point to a pixel of the given viewport's window; true on success.
+        /// accore.dll exports this C++ function only under its decorated name (64-bit).
         /// </summary>
-        [DllImport("accore.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "acedCoordFromWorldToPixel")]
-        public static extern int acedCoordFromWorldToPixel(int viewport, Point3d world, ref System.Drawing.Point pixel);
+        [DllImport("accore.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?acedCoordFromWorldToPixel@@YA_NHQEBNAEAVCPoint@@@Z")]
+        [return: MarshalAs(UnmanagedType.I1)]
+        public static extern bool acedCoordFromWorldToPixel(int viewport, Point3d world, ref System.Drawing.Point pixel);
     }
 }
