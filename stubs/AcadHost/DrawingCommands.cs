@@ -6,7 +6,6 @@ using System.Linq;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
-using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 
 namespace AcadHost
@@ -86,8 +85,8 @@ namespace AcadHost
         }
 
         /// <summary>
-        /// Name, base point, selection: the selected entities move into a new block definition,
-        /// relative to the base point.
+        /// Name, base point, selection: the selected entities move, keeping their coordinates, into a
+        /// new block definition whose Origin is the base point.
         /// </summary>
         [CommandMethod("BLOCK")]
         public void Block()
@@ -105,12 +104,11 @@ namespace AcadHost
             PromptSelectionResult selection = basePoint.Status == PromptStatus.OK ? Editor.GetSelection() : null;
             if (selection?.Status != PromptStatus.OK)
                 return;
-            BlockTableRecord block = new BlockTableRecord { Name = name.StringResult.Trim() };
+            BlockTableRecord block = new BlockTableRecord { Name = name.StringResult.Trim(), Origin = basePoint.Value };
             blocks.Add(block);
             foreach (Entity entity in selection.Value.GetObjectIds().Select(id => id.Object).Cast<Entity>())
             {
                 Database.ModelSpace.Entities.Remove(entity);
-                entity.Move(new Vector3d(-basePoint.Value.X, -basePoint.Value.Y, -basePoint.Value.Z));
                 block.Entities.Add(entity);
             }
         }

@@ -37,21 +37,22 @@ namespace AddInCAD.Tests
         public void FindText2FindsEqualTextsInModelSpaceAndInsideInsertedBlocks()
         {
             string output = Script.Run(Script.Text("1", "1", "abc") + Script.Text("5", "5", "ABC") + Script.Text("6", "6", "abcd")
-                + "BLOCK\nB\n0,0\n2 3\nINSERT\nB\n100,100\nFindText2\nabc\n");
+                + "BLOCK\nB\n2,2\n2 3\nINSERT\nB\n100,100\nFindText2\nabc\n");
             string[] lines = GuideLines(output);
             Assert.Equal(2, lines.Length);
-            Assert.Contains(lines, line => line.EndsWith("to=(1,1,0)"));
-            Assert.Contains(lines, line => line.EndsWith("to=(105,105,0)"));
+            Assert.Contains(lines, line => line.EndsWith("from=(114,106.5,0) to=(1,1,0)"));
+            Assert.Contains(lines, line => line.EndsWith("to=(103,103,0)"));
         }
 
         [Fact]
-        public void FindTextInclude2FindsATextInsideAnInsertedBlockWhereTheBlockPutsIt()
+        public void FindTextInclude2FindsATextInsideNestedBlocksWhereTheReferencesPutIt()
         {
-            string output = Script.Run(Script.Text("5", "5", "xABcd") + "BLOCK\nB\n0,0\n1\nINSERT\nB\n100,100\nINSERT\nB\n0,50\nFindTextInclude2\nabc\n");
+            string output = Script.Run(Script.Text("5", "5", "xABcd") + "BLOCK\nB\n1,1\n1\nINSERT\nB\n100,100\nINSERT\nB\n0,50\n"
+                + "BLOCK\nC\n10,10\n3\nINSERT\nC\n20,20\nFindTextInclude2\nabc\n");
             string[] lines = GuideLines(output);
             Assert.Equal(2, lines.Length);
-            Assert.Contains(lines, line => line.EndsWith("to=(105,105,0)"));
-            Assert.Contains(lines, line => line.EndsWith("to=(5,55,0)"));
+            Assert.Contains(lines, line => line.EndsWith("to=(104,104,0)"));
+            Assert.Contains(lines, line => line.EndsWith("to=(14,64,0)"));
         }
 
         [Fact]

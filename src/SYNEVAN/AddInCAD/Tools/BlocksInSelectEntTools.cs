@@ -16,11 +16,15 @@ namespace SYNEVAN.AddInCAD.Tools
         public static Point3dCollection FindMBTextEnts(Transaction trans, ObjectId blockTableRecordId, string value, bool isInclude)
         {
             Point3dCollection points = new Point3dCollection();
-            FindMBTextEnts(trans, blockTableRecordId, value, isInclude, new Vector3d(0, 0, 0), points);
+            FindMBTextEnts(trans, blockTableRecordId, value, isInclude, Matrix3d.Identity, points);
             return points;
         }
 
-        static void FindMBTextEnts(Transaction trans, ObjectId blockTableRecordId, string value, bool isInclude, Vector3d offset, Point3dCollection points)
+        /// <summary>
+        /// transform maps the record's coordinates to the world: the BlockTransforms of the
+        /// references down to it, composed.
+        /// </summary>
+        static void FindMBTextEnts(Transaction trans, ObjectId blockTableRecordId, string value, bool isInclude, Matrix3d transform, Point3dCollection points)
         {
             BlockTableRecord record = (BlockTableRecord)trans.GetObject(blockTableRecordId, OpenMode.ForRead);
             foreach (ObjectId id in record)
@@ -28,23 +32,26 @@ namespace SYNEVAN.AddInCAD.Tools
                 DBObject obj = trans.GetObject(id, OpenMode.ForRead);
                 string text = null;
                 Point3d point = Point3d.Origin;
-                if (obj is DBText dbText)
+                DBText dbText = obj as DBText;
+                MText mText = obj as MText;
+                BlockReference reference = obj as BlockReference;
+                if (dbText != null)
                 {
                     text = dbText.TextString;
                     point = dbText.Position;
                 }
-                else if (obj is MText mText)
+                else if (mText != null)
                 {
                     text = mText.Contents;
                     point = mText.Location;
                 }
-                else if (obj is BlockReference reference)
+                else if (reference != null)
                 {
-                    FindMBTextEnts(trans, reference.BlockTableRecord, value, isInclude, offset + reference.Position.GetAsVector(), points);
+                    FindMBTextEnts(trans, reference.BlockTableRecord, value, isInclude, transform * reference.BlockTransform, points);
                 }
                 if (text != null && (isInclude ? text.ToUpper().Contains(value) : text.Trim().ToUpper() == value))
                 {
-                    points.Add(point + offset);
+                    points.Add(point.TransformBy(transform));
                 }
             }
         }

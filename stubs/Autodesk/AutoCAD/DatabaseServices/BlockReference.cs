@@ -4,7 +4,7 @@ using Autodesk.AutoCAD.Geometry;
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     /// <summary>
-    /// A block definition placed with its origin at Position.
+    /// A block definition placed with its Origin at Position (no rotation or scale).
     /// </summary>
     public class BlockReference : Entity
     {
@@ -18,6 +18,19 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public ObjectId BlockTableRecord { get; }
         public string Name => ((BlockTableRecord)BlockTableRecord.Object).Name;
 
+        /// <summary>
+        /// Maps the definition's coordinates to where this reference shows them: the displacement
+        /// from the definition's Origin to Position.
+        /// </summary>
+        public Matrix3d BlockTransform
+        {
+            get
+            {
+                Point3d origin = ((BlockTableRecord)BlockTableRecord.Object).Origin;
+                return Matrix3d.Displacement(new Vector3d(Position.X - origin.X, Position.Y - origin.Y, Position.Z - origin.Z));
+            }
+        }
+
         public override Extents3d GeometricExtents
         {
             get
@@ -28,9 +41,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     Extents3d part = ((Entity)id.Object).GeometricExtents;
                     extents = extents?.With(part) ?? part;
                 }
-                Vector3d offset = Position.GetAsVector();
                 return extents == null ? Extents3d.Of(Position)
-                    : Extents3d.Of(extents.Value.MinPoint + offset, extents.Value.MaxPoint + offset);
+                    : Extents3d.Of(extents.Value.MinPoint.TransformBy(BlockTransform), extents.Value.MaxPoint.TransformBy(BlockTransform));
             }
         }
 

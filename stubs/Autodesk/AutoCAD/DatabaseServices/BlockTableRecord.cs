@@ -2,16 +2,19 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     /// <summary>
     /// A block definition, model space among them: the entities it holds, listed without the
-    /// erased ones.
+    /// erased ones, and its base point, Origin, which a reference puts at its Position.
     /// </summary>
     public class BlockTableRecord : SymbolTableRecord, IEnumerable
     {
         public const string ModelSpace = "*Model_Space";
+
+        public Point3d Origin { get; set; }
 
         internal readonly List<Entity> Entities = new List<Entity>();
 

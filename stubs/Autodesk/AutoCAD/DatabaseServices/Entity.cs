@@ -27,7 +27,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
 
         /// <summary>
-        /// Moves the entity by the given displacement (the host's BLOCK and Database.Wblock).
+        /// Moves the entity by the given displacement (Database.Wblock).
         /// </summary>
         internal abstract void Move(Geometry.Vector3d offset);
 

@@ -26,7 +26,7 @@ namespace Autodesk.AutoCAD.Geometry
         public double Y => y;
         public double Z => z;
 
-        public Vector3d GetAsVector() => new Vector3d(x, y, z);
+        public Point3d TransformBy(Matrix3d transform) => transform.Apply(this);
         public static Point3d operator +(Point3d point, Vector3d vector) => new Point3d(point.x + vector.X, point.y + vector.Y, point.z + vector.Z);
         public static bool operator ==(Point3d a, Point3d b) => a.x == b.x && a.y == b.y && a.z == b.z;
         public static bool operator !=(Point3d a, Point3d b) => !(a == b);
