@@ -1,4 +1,5 @@
 using System.IO;
+using Autodesk.AutoCAD.ApplicationServices;
 using Xunit;
 
 namespace AddInCAD.Tests
@@ -20,6 +21,16 @@ namespace AddInCAD.Tests
             string output = Script.Run(Drawing + "CreateGroup\n3 4\n3\n1\nCreateGroup\n5\n1\n");
             Assert.Contains("选择对象非单行文本，请重新选择: 1", output);
             Assert.Contains("group G1: 3 4 5", output);
+        }
+
+        [Theory]
+        [InlineData("CreateGroup")]
+        [InlineData("RemoveEntityToGroups")]
+        [InlineData("AppendEntityToGroups")]
+        public void ACancelledSelectionSetsPickstyleBack(string command)
+        {
+            Script.Run(Drawing + command + "\n*Cancel*\n");
+            Assert.Equal((short)1, Application.GetSystemVariable("PICKSTYLE"));
         }
 
         [Fact]

@@ -105,7 +105,7 @@ namespace SYNEVAN.AddInCAD.General
         {
             if (!initialization(System.Reflection.MethodBase.GetCurrentMethod().Name)) return;
             // PICKSTYLE is saved and forced to 0 so picking one object does not pull in its whole
-            // group; the saved value is set back at the end.
+            // group; the saved value is set back on every way out.
             object obj = Application.GetSystemVariable("PICKSTYLE");
             Application.SetSystemVariable("PICKSTYLE", 0);
             Document doc = Application.DocumentManager.MdiActiveDocument;
@@ -116,8 +116,6 @@ namespace SYNEVAN.AddInCAD.General
                 using (Transaction objTrans = destdb.TransactionManager.StartTransaction())
                 {
                     PromptSelectionResult res1 = ed.GetSelection();
-                    // This early return leaves the method without reaching the restore at the end,
-                    // so PICKSTYLE stays 0 after a cancelled selection.
                     if (res1.Status != PromptStatus.OK)
                         return;
                     SelectionSet sSet = res1.Value;
@@ -135,8 +133,12 @@ namespace SYNEVAN.AddInCAD.General
             {
                 ed.WriteMessage("\n" + error.Message);
             }
-            // Runs after both success and a caught exception, restoring the user's PICKSTYLE.
-            Application.SetSystemVariable("PICKSTYLE", obj);
+            finally
+            {
+                // Runs after success, a cancelled selection and a caught exception, restoring the
+                // user's PICKSTYLE.
+                Application.SetSystemVariable("PICKSTYLE", obj);
+            }
         }
         /// <summary>
         /// 删除实体与组的一对多关系
@@ -153,7 +155,6 @@ namespace SYNEVAN.AddInCAD.General
             {
                 Database destdb = HostApplicationServices.WorkingDatabase;         
                 PromptSelectionResult res1 = ed.GetSelection();
-                // Returns before the restore below, leaving PICKSTYLE at 0.
                 if (res1.Status != PromptStatus.OK)
                     return;
                 SelectionSet sSet = res1.Value;
@@ -179,7 +180,10 @@ namespace SYNEVAN.AddInCAD.General
             {
                 ed.WriteMessage("\n" + error.Message);
             }
-            Application.SetSystemVariable("PICKSTYLE", obj);
+            finally
+            {
+                Application.SetSystemVariable("PICKSTYLE", obj);
+            }
         }
         /// <summary>
         /// 添加实体到组
@@ -195,7 +199,6 @@ namespace SYNEVAN.AddInCAD.General
             {
                 Database destdb = HostApplicationServices.WorkingDatabase;
                 PromptSelectionResult res1 = ed.GetSelection();
-                // Returns before the restore below, leaving PICKSTYLE at 0.
                 if (res1.Status != PromptStatus.OK)
                     return;
                 SelectionSet sSet = res1.Value;
@@ -218,7 +221,10 @@ namespace SYNEVAN.AddInCAD.General
             {
                 ed.WriteMessage("\n" + error.Message);
             }
-            Application.SetSystemVariable("PICKSTYLE", obj);
+            finally
+            {
+                Application.SetSystemVariable("PICKSTYLE", obj);
+            }
         }
 
         /// <summary>
