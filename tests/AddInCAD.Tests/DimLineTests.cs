@@ -31,6 +31,8 @@ namespace AddInCAD.Tests
                 Script.Entity(output, "3"));
             Assert.Contains("text=\"L=10\"", Script.Entity(output, "4"));
             Assert.EndsWith("xdata=dimline (2)", Script.Entity(output, "5"));
+            // The next drawing of the session gets its own label layer.
+            Assert.Contains("layer Yz-DimLine-Text color=3 plot=yes", Script.Run("LINE\n0,0\n30,40\nDimLine\n1\n"));
         }
 
         [Fact]

@@ -33,9 +33,11 @@ namespace JALRINOR.AddInCAD.General
                     string[] dwgs = dwgFiles.GetFilenames();
                     foreach (var dwg in dwgs)
                     {
-                        System.Drawing.Bitmap thumbnail = WindowsThumbnailProvider.GetThumbnail(
-                            dwg, 2000, 1500, ThumbnailOptions.None);
-                        thumbnail.Save(System.IO.Path.ChangeExtension(dwg, "bmp"));
+                        using (System.Drawing.Bitmap thumbnail = WindowsThumbnailProvider.GetThumbnail(
+                            dwg, 2000, 1500, ThumbnailOptions.None))
+                        {
+                            thumbnail.Save(System.IO.Path.ChangeExtension(dwg, "bmp"));
+                        }
                     }
                 }
             }

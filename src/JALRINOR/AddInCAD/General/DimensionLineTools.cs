@@ -38,9 +38,9 @@ namespace JALRINOR.AddInCAD.General
             try
             {
                 if (DimLineids == null) return;         
-                // The layer id is cached once per session; a different drawing would reuse an id
-                // from the first one.
-                if (DimLineTXTLayerId == ObjectId.Null)                  
+                // The layer id is cached, and taken again when this drawing is not the one it
+                // came from.
+                if (DimLineTXTLayerId == ObjectId.Null || DimLineTXTLayerId.Database != doc.Database)                  
                     DimLineTXTLayerId = SYNEVAN.AddInCAD.Tools.LayerTools.AddLayer(doc.Database, DimLineTXTLayerName, 3, true);
                 using (Transaction trans = doc.Database.TransactionManager.StartTransaction())
                 {
@@ -64,7 +64,7 @@ namespace JALRINOR.AddInCAD.General
         /// <param name="objectIds"></param>
         public static void DimLine(this Transaction trans, ObjectIdCollection objectIds)
         {
-                // A failure on one entity is swallowed so the rest still get labels.
+                // A failure on one entity is reported and the rest still get labels.
                 foreach (ObjectId id in objectIds)
                 {
                 try
@@ -83,8 +83,10 @@ namespace JALRINOR.AddInCAD.General
                         // segment's text id is kept and tagged.
                         for (int i = 1; i < pl.NumberOfVertices; i++)
                         {
-                            Autodesk.AutoCAD.DatabaseServices.Line line = new Autodesk.AutoCAD.DatabaseServices.Line(pl.GetPoint3dAt(i - 1), pl.GetPoint3dAt(i));
-                            textId = line.DimLine();
+                            using (Autodesk.AutoCAD.DatabaseServices.Line line = new Autodesk.AutoCAD.DatabaseServices.Line(pl.GetPoint3dAt(i - 1), pl.GetPoint3dAt(i)))
+                            {
+                                textId = line.DimLine();
+                            }
                         }
                     }
                     // Only objects that actually got a label are remembered, and the id is not
@@ -99,9 +101,9 @@ namespace JALRINOR.AddInCAD.General
                         textId.AddXData("dimline", t1);
                     }
                 }
-                catch 
+                catch (System.Exception error)
                 {
-                       
+                    Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n" + error.Message);
                 }
             }
         }
@@ -132,7 +134,7 @@ namespace JALRINOR.AddInCAD.General
                 if (sSet == null) return;
                 ObjectId[] ids = sSet.GetObjectIds();
                 if (ids == null) return;
-                if (DimLineTXTLayerId == ObjectId.Null)
+                if (DimLineTXTLayerId == ObjectId.Null || DimLineTXTLayerId.Database != doc.Database)
                     DimLineTXTLayerId = SYNEVAN.AddInCAD.Tools.LayerTools.AddLayer(doc.Database, DimLineTXTLayerName, 3, true);
                 using (Transaction trans = doc.Database.TransactionManager.StartTransaction())
                 {

@@ -40,10 +40,12 @@ namespace JALRINOR.AddInCAD.General
             // The world origin is converted to a screen pixel to serve as the top-left corner of
             // the 200×200 capture below.
             CalculationTools.acedCoordFromWorldToPixel(2, pt1, ref screenPoint);
-            Bitmap bitmap = new System.Drawing.Bitmap(200, 200);
-            Graphics g1 = Graphics.FromImage(bitmap);
-            g1.CopyFromScreen((int)screenPoint.X, (int)screenPoint.Y, 0, 0, new System.Drawing.Size(200, 200));
-            bitmap.Save("D:/222.jpg");
+            using (Bitmap bitmap = new System.Drawing.Bitmap(200, 200))
+            using (Graphics g1 = Graphics.FromImage(bitmap))
+            {
+                g1.CopyFromScreen((int)screenPoint.X, (int)screenPoint.Y, 0, 0, new System.Drawing.Size(200, 200));
+                bitmap.Save("D:/222.jpg");
+            }
             Document doc = Application.DocumentManager.MdiActiveDocument;
             PromptKeywordOptions keywordOptions = new PromptKeywordOptions("");
             keywordOptions.Message = "\nEnter an option ";
@@ -348,6 +350,8 @@ namespace JALRINOR.AddInCAD.General
                     //开启事务处理
                     using (Transaction tran = doc.Database.TransactionManager.StartTransaction())
                     {
+                        // GetText's transaction has ended, so the source is opened again in this one.
+                        entity = tran.GetObject(entity.Id, OpenMode.ForRead) as Entity;
                         foreach (ObjectId id in ids)
                         {
                             Autodesk.AutoCAD.DatabaseServices.DBObject obj = tran.GetObject(id, OpenMode.ForWrite);
@@ -1694,8 +1698,8 @@ namespace JALRINOR.AddInCAD.General
                 //开启事务处理
                 using (Transaction tran = doc.Database.TransactionManager.StartTransaction())
                 {
-                    // Keyed by Y position: labels sharing the exact same Y keep only the first one
-                    // met, and the rest of that row's text is dropped.
+                    // Keyed by Y position: labels sharing the exact same Y are joined on one line,
+                    // separated by a space, in the order they were selected.
                     Dictionary<double, string> keyValuePairs = new Dictionary<double, string>();
                     Point3d point3d = Point3d.Origin;
                     double Height = 0d;
@@ -1720,6 +1724,7 @@ namespace JALRINOR.AddInCAD.General
                                 // MText.Text is the plain text without formatting codes, so inline
                                 // formatting of merged multiline labels is lost.
                                 if (!keyValuePairs.ContainsKey(mtext.Location.Y)) keyValuePairs.Add(mtext.Location.Y, mtext.Text);
+                                else keyValuePairs[mtext.Location.Y] += " " + mtext.Text;
                                 // Origin doubles as "nothing taken yet", so a label sitting
                                 // exactly at the origin can be replaced by any later one. The
                                 // topmost label supplies the insertion point, height, layer and
@@ -1738,6 +1743,7 @@ namespace JALRINOR.AddInCAD.General
                         else
                         {
                             if (!keyValuePairs.ContainsKey(text.Position.Y)) keyValuePairs.Add(text.Position.Y, text.TextString);
+                            else keyValuePairs[text.Position.Y] += " " + text.TextString;
                             if (point3d == Point3d.Origin || point3d.Y < text.Position.Y)
                             {
                                 point3d = text.Position;
@@ -1772,8 +1778,10 @@ namespace JALRINOR.AddInCAD.General
 
                     #region 回车替换为换行
                     // Carriage returns are turned into line feeds so line breaks inside merged
-                    // labels survive.
-                    CreatEntTools.AddMtext(point3d, StrValue.Replace('\r', '\n'), Height, TextWidth);
+                    // labels survive. The merged text takes the topmost label's layer and style.
+                    MText merged = tran.GetObject(CreatEntTools.AddMtext(point3d, StrValue.Replace('\r', '\n'), Height, TextWidth), OpenMode.ForWrite) as MText;
+                    merged.LayerId = LayerId;
+                    merged.TextStyleId = StyleId;
                     #endregion
                     tran.Commit();
                 }

@@ -4,7 +4,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     /// <summary>
     /// An object held by a drawing. Entities get handles 1, 2, 3 … in the order they join it.
     /// </summary>
-    public abstract class DBObject
+    public abstract class DBObject : System.IDisposable
     {
         internal long Handle;
 
@@ -24,6 +24,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public void Erase()
         {
             IsErased = true;
+        }
+
+        /// <summary>
+        /// Holds no native object, so there is nothing to release.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }
