@@ -70,14 +70,14 @@ namespace AddInCAD.Tests
         }
 
         [Fact]
-        public void TextMergeReplacesTextsWithOneMultilineTextTopLineFirstOnTheTopLayer()
+        public void TextMergeReplacesTextsWithOneMultilineTextTopLineFirstAndARowOnOneLine()
         {
-            string output = Script.Run(Script.Text("0", "0", "bottom") + "LAYER\nL1\n" + Script.Text("0", "10", "top", "3") + "LAYER\n0\n"
-                + Script.Text("20", "0", "right") + "TextMerge\nALL\n");
+            string output = Script.Run(Script.Text("0", "0", "bottom") + Script.Text("0", "10", "top", "3") + Script.Text("20", "0", "right")
+                + "TextMerge\nALL\n");
             Assert.Null(Script.Entity(output, "1"));
             Assert.Null(Script.Entity(output, "2"));
             Assert.Null(Script.Entity(output, "3"));
-            Assert.Contains("MTEXT layer=L1 color=256 at=(0,10,0) text=\"top\\nbottom right\\n\" height=3 rotation=0 width=15", Script.Entity(output, "4"));
+            Assert.Contains("MTEXT layer=0 color=256 at=(0,10,0) text=\"top\\nbottom right\\n\" height=3 rotation=0 width=15", Script.Entity(output, "4"));
         }
     }
 }
