@@ -6,8 +6,6 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.Geometry;
-using AutoCADDbText = Autodesk.AutoCAD.DatabaseServices.DBText;
-using DBObjDictLib = Autodesk.AutoCAD.DatabaseServices.DBObjectCollection;
 using SYNEVAN.AddInCAD.Tools;
 using JALRINOR.AddInCAD.Basic;
 

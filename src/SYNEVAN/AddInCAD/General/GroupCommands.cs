@@ -7,8 +7,6 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.Colors;
 using Autodesk.AutoCAD.Geometry;
-using AutoCADDbText = Autodesk.AutoCAD.DatabaseServices.DBText;
-using DBObjDictLib = Autodesk.AutoCAD.DatabaseServices.DBObjectCollection;
 using System.IO;
 using SYNEVAN.AddInCAD.Tools;
 using JALRINOR.AddInCAD.Basic;
@@ -36,12 +34,12 @@ namespace SYNEVAN.AddInCAD.General
             {
                 // Export output goes beside the current drawing file, so an unsaved drawing with
                 // no directory in its name affects where files land.
-                string facePath = Path.GetDirectoryName(doc.Name);
+                string folderPath = Path.GetDirectoryName(doc.Name);
                 // DXF code 0 limits the pick to TEXT entities and code 8 to the layer named by
                 // LayerSelectFilter, so only group-name labels can be chosen.
                 TypedValue[] values = new TypedValue[]{
-                  new TypedValue(0,"TEXT"),
-                  new TypedValue(8, ConstantParameters.LayerSelectFilter)
+                  new TypedValue((int)DxfCode.Start,"TEXT"),
+                  new TypedValue((int)DxfCode.LayerName, ConstantParameters.LayerSelectFilter)
                 };
                 SelectionFilter filter = new SelectionFilter(values);
                 PromptSelectionOptions opts1 = new PromptSelectionOptions();
@@ -63,7 +61,7 @@ namespace SYNEVAN.AddInCAD.General
                 }
                 Database destdb = HostApplicationServices.WorkingDatabase;
                 string exportGroup = "";
-                int exportGroupCont = 0;
+                int exportGroupCount = 0;
                 using (Transaction objTrans = destdb.TransactionManager.StartTransaction())
                 {
                     // Each picked label is exported on its own; a label whose export returns false
@@ -74,20 +72,20 @@ namespace SYNEVAN.AddInCAD.General
                         if (Dbobj is Autodesk.AutoCAD.DatabaseServices.DBText)
                         {
                             var text = Dbobj as Autodesk.AutoCAD.DatabaseServices.DBText;
-                            if (BlockTools.ExportGroup(destdb, text.TextString, text.Position, facePath))
+                            if (BlockTools.ExportGroup(destdb, text.TextString, text.Position, folderPath))
                             {
                                 // Names are joined with a trailing semicolon, e.g. "A;B;" for two
                                 // exported groups.
                                 exportGroup = exportGroup + text.TextString + ";";
-                                exportGroupCont++;
+                                exportGroupCount++;
                             }
                         }
                     }
                     objTrans.Commit();
                     // Nothing is printed when no group was exported.
-                    if (exportGroupCont > 0)
+                    if (exportGroupCount > 0)
                     {
-                        ed.WriteMessage(string.Format("\n导出了{0}个分组图形，分别为：{1}", exportGroupCont, exportGroup));
+                        ed.WriteMessage(string.Format("\n导出了{0}个分组图形，分别为：{1}", exportGroupCount, exportGroup));
                     }
                 }
             }
