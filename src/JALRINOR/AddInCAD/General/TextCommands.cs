@@ -43,7 +43,7 @@ namespace JALRINOR.AddInCAD.General
             using (Bitmap bitmap = new System.Drawing.Bitmap(200, 200))
             using (Graphics g1 = Graphics.FromImage(bitmap))
             {
-                g1.CopyFromScreen((int)screenPoint.X, (int)screenPoint.Y, 0, 0, new System.Drawing.Size(200, 200));
+                g1.CopyFromScreen(screenPoint.X, screenPoint.Y, 0, 0, new System.Drawing.Size(200, 200));
                 bitmap.Save("D:/222.jpg");
             }
             Document doc = Application.DocumentManager.MdiActiveDocument;
@@ -537,7 +537,6 @@ namespace JALRINOR.AddInCAD.General
                     {
                         PromptEntityResult ent = editor.GetEntity("\n" + msg);
                         if (ent.Status != PromptStatus.OK) return "";
-                        ObjectId id = ent.ObjectId;
                         DBObject entity = trans.GetObject(ent.ObjectId, OpenMode.ForRead);
                         if (entity is DBText)
                         {
@@ -572,7 +571,6 @@ namespace JALRINOR.AddInCAD.General
                     {
                         PromptEntityResult ent = editor.GetEntity("\n" + msg);
                         if (ent.Status != PromptStatus.OK) return null;
-                        ObjectId id = ent.ObjectId;
                         DBObject entity = trans.GetObject(ent.ObjectId, OpenMode.ForRead);
                         if (entity is DBText)
                         {
@@ -925,7 +923,7 @@ namespace JALRINOR.AddInCAD.General
                 // FindText2 searches the whole model space rather than a user selection, and draws
                 // one line per hit returned.
                 var layerId = SYNEVAN.AddInCAD.Tools.LayerTools.AddLayer(doc.Database, ConstantParameters.LayerFindLine, 4, false);
-                var point3d = EntTools.GetAllEntsExtent(doc.Database).MaxPoint;
+                var maxPoint = EntTools.GetAllEntsExtent(doc.Database).MaxPoint;
                 #region//
 
                 ObjectId[] ids = SelectTool.GetEnts(editor, ConstantParameters.LayerFindLine);
@@ -939,14 +937,14 @@ namespace JALRINOR.AddInCAD.General
                     Database database = HostApplicationServices.WorkingDatabase;
                     using (Transaction trans = database.TransactionManager.StartTransaction())
                     {
-                        ObjectId ModelSpaceOjId = SymbolUtilityServices.GetBlockModelSpaceId(database);
+                        ObjectId ModelSpaceId = SymbolUtilityServices.GetBlockModelSpaceId(database);
                         // The last argument false selects exact-match search. FindTextInclude2
                         // passes true for contains-search.
-                        Point3dCollection point3Ds = BlocksInSelectEntTools.FindMBTextEnts(trans, ModelSpaceOjId, pox.StringResult.ToUpper(), false);
+                        Point3dCollection point3Ds = BlocksInSelectEntTools.FindMBTextEnts(trans, ModelSpaceId, pox.StringResult.ToUpper(), false);
 
                         foreach (Point3d item in point3Ds)
                         {
-                            Line line = new Line(point3d, item);
+                            Line line = new Line(maxPoint, item);
                             line.LayerId = layerId;
                             //添加到模型空间
                             BasicsTools.AddToModelSpace(doc.Database, line);
@@ -971,7 +969,7 @@ namespace JALRINOR.AddInCAD.General
             try
             {
                 var layerId = SYNEVAN.AddInCAD.Tools.LayerTools.AddLayer(doc.Database, ConstantParameters.LayerFindLine, 4, false);
-                var point3d = EntTools.GetAllEntsExtent(doc.Database).MaxPoint;
+                var maxPoint = EntTools.GetAllEntsExtent(doc.Database).MaxPoint;
                 #region//
 
                 ObjectId[] ids = SelectTool.GetEnts(editor, ConstantParameters.LayerFindLine);
@@ -985,12 +983,12 @@ namespace JALRINOR.AddInCAD.General
                     Database database = HostApplicationServices.WorkingDatabase;
                     using (Transaction trans = database.TransactionManager.StartTransaction())
                     {
-                        ObjectId ModelSpaceOjId = SymbolUtilityServices.GetBlockModelSpaceId(database);
-                        Point3dCollection point3Ds = BlocksInSelectEntTools.FindMBTextEnts(trans, ModelSpaceOjId, pox.StringResult.ToUpper(),true);
+                        ObjectId ModelSpaceId = SymbolUtilityServices.GetBlockModelSpaceId(database);
+                        Point3dCollection point3Ds = BlocksInSelectEntTools.FindMBTextEnts(trans, ModelSpaceId, pox.StringResult.ToUpper(),true);
 
                         foreach (Point3d item in point3Ds)
                         {
-                            Line line = new Line(point3d, item);
+                            Line line = new Line(maxPoint, item);
                             line.LayerId = layerId;
                             //添加到模型空间
                             BasicsTools.AddToModelSpace(doc.Database, line);
@@ -1023,15 +1021,15 @@ namespace JALRINOR.AddInCAD.General
                 var layerId = SYNEVAN.AddInCAD.Tools.LayerTools.AddLayer(doc.Database, ConstantParameters.LayerFindLine, 4, false);
                 // The extents are measured before the new lines are added, so all lines fan out
                 // from the same corner.
-                var point3d = EntTools.GetAllEntsExtent(doc.Database).MaxPoint;
+                var maxPoint = EntTools.GetAllEntsExtent(doc.Database).MaxPoint;
                 //开启事务处理
                 using (Transaction tran = doc.Database.TransactionManager.StartTransaction())
                 {
                     foreach (ObjectId id in objectIds)
                     {
-                        bool bl = false;
-                        bool bl2 = false;
-                        Point3d point3 = Point3d.Origin;
+                        bool isEqualMatch = false;
+                        bool isIncludeMatch = false;
+                        Point3d textPoint = Point3d.Origin;
                         Entity dBObject = (tran.GetObject(id, OpenMode.ForWrite) as Entity);
                         DBText dBText = dBObject as DBText;
                         if (dBText == null)
@@ -1043,26 +1041,26 @@ namespace JALRINOR.AddInCAD.General
                             }
                             else
                             {
-                                bl2 = mText.Contents.ToUpper().Contains(value);
+                                isIncludeMatch = mText.Contents.ToUpper().Contains(value);
                                 // Trim applies only to the equality test. The substring test also
                                 // sees leading and trailing spaces.
-                                bl = mText.Contents.Trim().ToUpper() == value;
+                                isEqualMatch = mText.Contents.Trim().ToUpper() == value;
                                 // Multiline text reports its Location and single-line text its
                                 // Position, so the line ends at each label's own insertion point.
-                                point3 = mText.Location;
+                                textPoint = mText.Location;
                             }
                         }
                         else
                         {
-                            bl2 = dBText.TextString.ToUpper().Contains(value);
-                            bl = dBText.TextString.Trim().ToUpper() == value;
-                            point3 = dBText.Position;
+                            isIncludeMatch = dBText.TextString.ToUpper().Contains(value);
+                            isEqualMatch = dBText.TextString.Trim().ToUpper() == value;
+                            textPoint = dBText.Position;
                         }
-                        if ((isEqual && bl) || (isEqual == false && bl2))
+                        if ((isEqual && isEqualMatch) || (isEqual == false && isIncludeMatch))
                         {
                             if (isLine)
                             {
-                                Line line = new Line(point3d, point3);
+                                Line line = new Line(maxPoint, textPoint);
                                 line.LayerId = layerId;
                                 //添加到模型空间
                                 BasicsTools.AddToModelSpace(doc.Database, line);
@@ -1135,7 +1133,6 @@ namespace JALRINOR.AddInCAD.General
                             // rotated.
                             return;
                         }
-                        ObjectId id = ent.ObjectId;
                         DBObject entity = tran.GetObject(ent.ObjectId, OpenMode.ForRead);
                         if (entity is Line)
                         {
@@ -1448,17 +1445,17 @@ namespace JALRINOR.AddInCAD.General
                     #endregion
 
                     #region 移动
-                    Dictionary<Entity, Point3d> get = null;
-                    double value2 = 0;
-                    double value3 = 0;
+                    Dictionary<Entity, Point3d> sorted = null;
+                    double targetX = 0;
+                    double targetY = 0;
                     if (textAlign == TextAlignEnum.left || textAlign == TextAlignEnum.right || textAlign == TextAlignEnum.center)
                     {
                         // Sorting by X ascending makes the leftmost label supply the target X. For
                         // labels at X 3, 8 and 5, all three end up at X 3.
-                        if (textAlign == TextAlignEnum.left || textAlign == TextAlignEnum.center) get = keyValuePairs.OrderBy(x=>x.Value.X).ToDictionary(x => x.Key, x => x.Value);
+                        if (textAlign == TextAlignEnum.left || textAlign == TextAlignEnum.center) sorted = keyValuePairs.OrderBy(x=>x.Value.X).ToDictionary(x => x.Key, x => x.Value);
                         // Sorting by X descending makes the rightmost label supply the target X.
-                        if (textAlign == TextAlignEnum.right) get = keyValuePairs.OrderByDescending(x => x.Value.X).ToDictionary(x => x.Key, x => x.Value);
-                        foreach (var item in get.Keys)
+                        if (textAlign == TextAlignEnum.right) sorted = keyValuePairs.OrderByDescending(x => x.Value.X).ToDictionary(x => x.Key, x => x.Value);
+                        foreach (var item in sorted.Keys)
                         {
                             // Each entity is fetched again by Id in the same transaction, which
                             // gives back the object already opened for write.
@@ -1477,22 +1474,22 @@ namespace JALRINOR.AddInCAD.General
                                     // Zero means "target not yet taken". A first label at exactly
                                     // X 0 therefore leaves the target open, and the next label's X
                                     // is used.
-                                    if (value2 == 0) value2 = mtext.Location.X;
-                                    mtext.Location = new Point3d(value2, mtext.Location.Y, mtext.Location.Z);
+                                    if (targetX == 0) targetX = mtext.Location.X;
+                                    mtext.Location = new Point3d(targetX, mtext.Location.Y, mtext.Location.Z);
                                     continue;
                                 }
                             }
-                            if (value2 == 0) value2 = text.Position.X;
-                            text.Position = new Point3d(value2, text.Position.Y, text.Position.Z);
+                            if (targetX == 0) targetX = text.Position.X;
+                            text.Position = new Point3d(targetX, text.Position.Y, text.Position.Z);
                         }
                     }
                     else
                     {
                         // Sorting by Y ascending makes the lowest label supply the shared Y.
                         // Descending order makes the highest label supply it.
-                        if (textAlign == TextAlignEnum.bottom) get = keyValuePairs.OrderBy(x => x.Value.Y).ToDictionary(x => x.Key, x => x.Value);
-                        if (textAlign == TextAlignEnum.top) get = keyValuePairs.OrderByDescending(x => x.Value.Y).ToDictionary(x => x.Key, x => x.Value);
-                        foreach (var item in get.Keys)
+                        if (textAlign == TextAlignEnum.bottom) sorted = keyValuePairs.OrderBy(x => x.Value.Y).ToDictionary(x => x.Key, x => x.Value);
+                        if (textAlign == TextAlignEnum.top) sorted = keyValuePairs.OrderByDescending(x => x.Value.Y).ToDictionary(x => x.Key, x => x.Value);
+                        foreach (var item in sorted.Keys)
                         {
                             Entity entity = tran.GetObject(item.Id, OpenMode.ForWrite) as Entity;
                             DBText text = entity as DBText;
@@ -1508,13 +1505,13 @@ namespace JALRINOR.AddInCAD.General
 
                                     // Zero also marks "not yet taken" for Y, so a first label at Y
                                     // 0 hands the target to the next label.
-                                    if (value3 == 0) value3 = mtext.Location.Y;
-                                    mtext.Location = new Point3d(mtext.Location.X, value3, mtext.Location.Z);
+                                    if (targetY == 0) targetY = mtext.Location.Y;
+                                    mtext.Location = new Point3d(mtext.Location.X, targetY, mtext.Location.Z);
                                     continue;
                                 }
                             }
-                            if (value3 == 0) value3 = text.Position.Y;
-                            text.Position = new Point3d(text.Position.X, value3, text.Position.Z);
+                            if (targetY == 0) targetY = text.Position.Y;
+                            text.Position = new Point3d(text.Position.X, targetY, text.Position.Z);
                         }
                     }
                     #endregion
@@ -1594,28 +1591,28 @@ namespace JALRINOR.AddInCAD.General
                     #endregion
 
                     #region Y坐标排序
-                    Dictionary<Entity, Point3d> get = null;
+                    Dictionary<Entity, Point3d> sorted = null;
                     // Row spacing wins over columns. TextRowSpacing passes columns 0, and
                     // TextColumnWidth passes row 0.
                     if (row > 0)
                     {
                         // Labels are sorted by Y ascending, so the lowest label stays put and each
                         // later one is placed higher.
-                        get = keyValuePairs.OrderBy(x => x.Value.Y).ToDictionary(x => x.Key, x => x.Value);
+                        sorted = keyValuePairs.OrderBy(x => x.Value.Y).ToDictionary(x => x.Key, x => x.Value);
                     }
                     else if (columns > 0)
                     {
-                        get = keyValuePairs.OrderBy(x => x.Value.X).ToDictionary(x => x.Key, x => x.Value);
+                        sorted = keyValuePairs.OrderBy(x => x.Value.X).ToDictionary(x => x.Key, x => x.Value);
                     }
                     #endregion
 
-                    int row2 = 0;
-                    if (get != null)
+                    int placed = 0;
+                    if (sorted != null)
                     {
-                        double value = 0;
-                        double value2 = 0;
+                        double baseX = 0;
+                        double baseY = 0;
                         #region 移动
-                        foreach (var item in get.Keys)
+                        foreach (var item in sorted.Keys)
                         {
                             Entity entity = tran.GetObject(item.Id, OpenMode.ForWrite) as Entity;
                             DBText text = entity as DBText;
@@ -1631,26 +1628,26 @@ namespace JALRINOR.AddInCAD.General
                                     // In row mode (columns 0), X is re-read for every label, so
                                     // each keeps its own X. In column mode, X is taken once from
                                     // the leftmost label.
-                                    if (value == 0|| columns==0) value = mtext.Location.X;
+                                    if (baseX == 0|| columns==0) baseX = mtext.Location.X;
                                     // In column mode (row 0), Y is re-read per label, so each
                                     // keeps its own Y. A zero coordinate is treated as "not yet
                                     // taken", the same way as in TextAlign.
-                                    if (value2 == 0 || row == 0) value2 = mtext.Location.Y;
+                                    if (baseY == 0 || row == 0) baseY = mtext.Location.Y;
                                     // The offset grows by the step for each placed label. With row
                                     // 10 and the lowest label at Y 5, the labels land at Y 5, 15,
                                     // 25 and so on.
-                                    mtext.Location = new Point3d(value + columns * row2, value2 + row * row2, mtext.Location.Z);
+                                    mtext.Location = new Point3d(baseX + columns * placed, baseY + row * placed, mtext.Location.Z);
                                     // Only labels actually moved advance the counter; skipped
                                     // entities leave no gap.
-                                    row2++;
+                                    placed++;
                                     continue;
                                 }
 
                             }
-                            if (value == 0 || columns == 0) value = text.Position.X;
-                            if (value2 == 0 || row == 0) value2 = text.Position.Y;
-                            text.Position = new Point3d(value+ columns * row2, value2 + row  * row2, text.Position.Z);
-                            row2++;
+                            if (baseX == 0 || columns == 0) baseX = text.Position.X;
+                            if (baseY == 0 || row == 0) baseY = text.Position.Y;
+                            text.Position = new Point3d(baseX+ columns * placed, baseY + row  * placed, text.Position.Z);
+                            placed++;
                         }
                         #endregion
                     }
