@@ -95,10 +95,10 @@ namespace JALRINOR.AddInCAD.General
                     {
                         if (!DimLineids.Contains(id))
                             DimLineids.Add(id);
-                        TypedValueList t1 = new TypedValueList(new Autodesk.AutoCAD.DatabaseServices.TypedValue[] { });
+                        TypedValueList xdata = new TypedValueList(new Autodesk.AutoCAD.DatabaseServices.TypedValue[] { });
                         // The labelled object's id is stored as xdata on its text under "dimline".
-                        t1.Add(DxfCode.ExtendedDataAsciiString, id.ToString());
-                        textId.AddXData("dimline", t1);
+                        xdata.Add(DxfCode.ExtendedDataAsciiString, id.ToString());
+                        textId.AddXData("dimline", xdata);
                     }
                 }
                 catch (System.Exception error)
@@ -154,13 +154,12 @@ namespace JALRINOR.AddInCAD.General
             Point3d midPoint = line.StartPoint.GetMidpoint(line.EndPoint);
             // 90 / 180.0 * Math.PI is a right angle in radians, so the text sits one text height
             // off the midpoint, perpendicular to the line.
-            Point3d midPoint1 = midPoint.GetPoint3dAg(line.Angle + 90 / 180.0 * Math.PI, DimLineTXTheight);
+            Point3d textPoint = midPoint.GetPoint3dAg(line.Angle + 90 / 180.0 * Math.PI, DimLineTXTheight);
             // Length is rounded to two decimals, e.g. 12.3456 shows as "L=12.35".
             string textV = string.Format("L={0}", Math.Round(line.Length, 2));
             // The text follows the line's angle with width factor 0.8, centred on the offset
             // point.
-            ObjectId textid = midPoint1.AddDBtext(textV, DimLineTXTheight, DimLineTXTLayerId, line.Angle, 0.8, AttachmentPoint.MiddleCenter);
-            return textid;
+            return textPoint.AddDBtext(textV, DimLineTXTheight, DimLineTXTLayerId, line.Angle, 0.8, AttachmentPoint.MiddleCenter);
         }
     }
 }
